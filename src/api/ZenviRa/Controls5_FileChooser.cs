@@ -218,7 +218,7 @@ namespace A
 			{
 				Icon smallIcon = GL.KJ(GL.LL.JJ, GL.HL.JJ);
 				Icon largeIcon = GL.KJ(GL.LL.KJ, GL.HL.JJ);
-				AddListItem((((YL)item).KJ), item, smallIcon, largeIcon);
+				AddListItem((((YL)item).JJ), item, smallIcon, largeIcon);
 			}
 		}
 
@@ -274,7 +274,7 @@ namespace A
 		{
 			Icon smallIcon = GL.KJ(GL.LL.JJ, GL.HL.JJ);
 			Icon largeIcon = GL.KJ(GL.LL.KJ, GL.HL.JJ);
-			AddListItem((((YL)item).KJ), (YL)item, smallIcon, largeIcon);
+			AddListItem((((YL)item).JJ), (YL)item, smallIcon, largeIcon);
 		}
 
 		/// <summary>
@@ -298,7 +298,7 @@ namespace A
 						katt = drive.VolumeLabel;
 					}
 
-					katt = katt + CG.KJ(394) + drivename.Substring(0,2) + CG.KJ(399);
+					katt = katt + CG.KJ(394) + drivename.TrimEnd('\\') + CG.KJ(399);
 
 					long totalSize = drive.TotalSize;
 
@@ -365,7 +365,7 @@ namespace A
 				{
 					iconIndex = this.GetIconIndex( fi.Extension, smallIcon, largeIcon);
 				}
-				sizeString = mImagery.KJ(fi.Length);
+				sizeString = FormatFileSize(fi.Length);
 				lastModified = fi.LastWriteTime;
 
 			}
