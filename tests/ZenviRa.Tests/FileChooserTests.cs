@@ -1,7 +1,6 @@
 namespace A.Tests
 {
 	using System;
-	using System.Collections;
 	using System.Collections.Generic;
 	using System.IO;
 	using System.Windows.Forms;
@@ -66,6 +65,18 @@ namespace A.Tests
 			return texts;
 		}
 
+		private ListViewItem Item(string text)
+		{
+			foreach(ListViewItem item in List.Items)
+			{
+				if(item.Text == text)
+				{
+					return item;
+				}
+			}
+			return null;
+		}
+
 		private string DirPath
 		{
 			get
@@ -79,10 +90,8 @@ namespace A.Tests
 		/// </summary>
 		private void Open(string text)
 		{
-			foreach(ListViewItem item in List.Items)
-			{
-				item.Selected = item.Text == text;
-			}
+			List.SelectedItems.Clear();
+			Item(text).Selected = true;
 			Helpers.Raise(List, "OnDoubleClick", EventArgs.Empty);
 		}
 
@@ -118,32 +127,18 @@ namespace A.Tests
 			Assert.Equal("sub", texts[0]);
 			Array.Sort(texts, 1, texts.Length - 1);
 			Assert.Equal(new string[] { "sub", "a.txt", "b.txt", "c.bin", "e.iso" }, texts);
-			Hashtable sizes = new Hashtable();
 			foreach(ListViewItem item in List.Items)
 			{
-				sizes[item.Text] = item.SubItems[1].Text;
 				Assert.NotEqual("", item.SubItems[2].Text);
 			}
-			Assert.Equal("", sizes["sub"]);
-			Assert.Equal("10 B", sizes["a.txt"]);
-			Assert.Equal("2.0 KB", sizes["b.txt"]);
-			Assert.Equal("3.0 MB", sizes["c.bin"]);
-			Assert.Equal("5.0 GB", sizes["e.iso"]);
+			Assert.Equal("", Item("sub").SubItems[1].Text);
+			Assert.Equal("10 B", Item("a.txt").SubItems[1].Text);
+			Assert.Equal("2.0 KB", Item("b.txt").SubItems[1].Text);
+			Assert.Equal("3.0 MB", Item("c.bin").SubItems[1].Text);
+			Assert.Equal("5.0 GB", Item("e.iso").SubItems[1].Text);
 			Assert.Equal(Item("a.txt").ImageIndex, Item("b.txt").ImageIndex);
 			Assert.NotEqual(Item("a.txt").ImageIndex, Item("c.bin").ImageIndex);
 			Assert.Equal(new object[] { "path BASE_NODE|My Computer|/|" + mRoot + "|" + mDir }, mEvents.ToArray());
-		}
-
-		private ListViewItem Item(string text)
-		{
-			foreach(ListViewItem item in List.Items)
-			{
-				if(item.Text == text)
-				{
-					return item;
-				}
-			}
-			return null;
 		}
 
 		[Fact]
