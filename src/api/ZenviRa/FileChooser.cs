@@ -6,7 +6,6 @@ namespace A
 	using System.Drawing;
 	using System.IO;
 	using System.Windows.Forms;
-	using System.Resources;
 
 	public sealed class FileChooser: WL
     {
@@ -112,8 +111,8 @@ namespace A
 
 
             mListView.Columns.Add(CG.KJ(461), 160, HorizontalAlignment.Left);
-            ColumnHeader colHd2 = mListView.Columns.Add( CG.KJ(470), 60, HorizontalAlignment.Right );
-            ColumnHeader colHd3 = mListView.Columns.Add( CG.KJ(479), 110, HorizontalAlignment.Left );
+            mListView.Columns.Add( CG.KJ(470), 60, HorizontalAlignment.Right );
+            mListView.Columns.Add( CG.KJ(479), 110, HorizontalAlignment.Left );
 
         }
 
@@ -150,10 +149,10 @@ namespace A
 				// clear directory path
 				mPathStack.Clear();
 
-				string[] depArr = path.Split('|');
+				string[] dirArr = path.Split('|');
                 
 				// restore directories in path
-				foreach(string dir in depArr)
+				foreach(string dir in dirArr)
 				{
 					mPathStack.Push(dir);
 				}
@@ -176,14 +175,12 @@ namespace A
 
 			mImagery.JJ();
 
-			string currentDir = mCurrentDirectory;
-
 			if(CG.KJ(311) == mCurrentDirectory)
 			{
 				AddDrives();
 				return;
 			}
-			else if(CG.KJ(334) == currentDir)
+			else if(CG.KJ(334) == mCurrentDirectory)
 			{
 				if(null != BaseNodeShown)
 				{
@@ -191,10 +188,10 @@ namespace A
 				}
 				AddBaseItem(new EL(CG.KJ(353), CG.KJ(311)));
 			}
-			else if(System.IO.Directory.Exists(currentDir))
+			else if(Directory.Exists(mCurrentDirectory))
 			{
-				AddDirectories(currentDir);
-				AddFiles(currentDir);
+				AddDirectories(mCurrentDirectory);
+				AddFiles(mCurrentDirectory);
 
 			}
 			else
@@ -218,7 +215,7 @@ namespace A
 			{
 				Icon smallIcon = GL.KJ(GL.LL.JJ, GL.HL.JJ);
 				Icon largeIcon = GL.KJ(GL.LL.KJ, GL.HL.JJ);
-				AddListItem((((YL)item).JJ), item, smallIcon, largeIcon);
+				AddListItem(item.JJ, item, smallIcon, largeIcon);
 			}
 		}
 
@@ -248,9 +245,8 @@ namespace A
 			string tempDir = mPathStack.Peek() as string;
 			if(CG.KJ(334) != tempDir)
 			{
-                object o = mPathStack.Pop();
-				string backDir = mPathStack.Peek() as string;
-				mCurrentDirectory = backDir;
+                mPathStack.Pop();
+				mCurrentDirectory = mPathStack.Peek() as string;
 				KJ();
 			}
 
@@ -274,7 +270,7 @@ namespace A
 		{
 			Icon smallIcon = GL.KJ(GL.LL.JJ, GL.HL.JJ);
 			Icon largeIcon = GL.KJ(GL.LL.KJ, GL.HL.JJ);
-			AddListItem((((YL)item).JJ), (YL)item, smallIcon, largeIcon);
+			AddListItem(item.JJ, item, smallIcon, largeIcon);
 		}
 
 		/// <summary>
@@ -292,17 +288,15 @@ namespace A
 					Icon smallIcon = GL.KJ(drivename, GL.LL.JJ);
 					Icon largeIcon = GL.KJ(drivename, GL.LL.KJ);
 				
-					string katt = CG.KJ(373);
+					string driveText = CG.KJ(373);
 					if(drive.VolumeLabel != string.Empty)
 					{
-						katt = drive.VolumeLabel;
+						driveText = drive.VolumeLabel;
 					}
 
-					katt = katt + CG.KJ(394) + drivename.TrimEnd('\\') + CG.KJ(399);
+					driveText = driveText + CG.KJ(394) + drivename.TrimEnd('\\') + CG.KJ(399);
 
-					long totalSize = drive.TotalSize;
-
-					AddListItem(katt, new SL(katt, drive), smallIcon, largeIcon);
+					AddListItem(driveText, new SL(driveText, drive), smallIcon, largeIcon);
 				}
 			}
 		}
@@ -392,14 +386,14 @@ namespace A
 			viewItem.Tag = item;
 			viewItem.ImageIndex = iconIndex;
 
-			ListViewItem.ListViewSubItem lvsi = viewItem.SubItems.Add( sizeString );
+			viewItem.SubItems.Add( sizeString );
             if( DateTime.MinValue != lastModified ) 
                 viewItem.SubItems.Add(lastModified.ToShortDateString() + CG.KJ(439) + lastModified.ToShortTimeString());
             else
             {
-                ListViewItem.ListViewSubItem lvsi2 = viewItem.SubItems.Add( string.Empty );
+                viewItem.SubItems.Add( string.Empty );
             }
-            ListViewItem listItem = mListView.Items.Add( viewItem );
+            mListView.Items.Add( viewItem );
 		}
 
 		/// <summary>
@@ -437,17 +431,17 @@ namespace A
 			}
 			else if(size < 1048576)
 			{
-				float tempFloat = (float) size / (float) 1024;
+				float tempFloat = (float) size / 1024;
 				str = string.Format(CG.KJ(442),tempFloat);
 			}
 			else if(size < 1073741824 )
 			{
-				float tempFloat = ((float) size / (float) 1048576);
+				float tempFloat = (float) size / 1048576;
 				str = string.Format(CG.KJ(183),tempFloat);
 			}
 			else
 			{
-				float tempFloat = ((float) size / (float) 1073741824);
+				float tempFloat = (float) size / 1073741824;
 				str = string.Format(CG.KJ(202),tempFloat);
 			}
 			return str;
@@ -574,7 +568,7 @@ namespace A
 			{
 				if(mDragFile != null)
 				{
-					if(mDragFile != null && ((Math.Abs(mDragStart.X - e.X) > 2) || (Math.Abs(mDragStart.Y - e.Y) > 2)))
+					if((Math.Abs(mDragStart.X - e.X) > 2) || (Math.Abs(mDragStart.Y - e.Y) > 2))
 					{
 						if( mListView.SelectedItems.Count > 0 )
 						{
@@ -589,7 +583,7 @@ namespace A
 								mDragFile = item as ZL;
 								string filename = mDragFile.KJ().FullName;
 						
-								DragDropEffects dde1 = DoDragDrop(filename, DragDropEffects.Copy | DragDropEffects.Move );
+								DoDragDrop(filename, DragDropEffects.Copy | DragDropEffects.Move );
 							}
 
 						}
