@@ -5,7 +5,6 @@ namespace A
 	using System.Drawing;
 	using System.Reflection;
 	using System.Windows.Forms;
-	using System.Resources;
 
 	/// <summary>
 	/// picture box used as an image button with mouse over, mouse down,
@@ -682,7 +681,7 @@ namespace A
 
                     OnDragStarting(this, eventArgs);
 
-                    System.Windows.Forms.DragDropEffects dde1 = DoDragDrop(eventArgs.Data.GetData(
+                    DoDragDrop(eventArgs.Data.GetData(
                         dataObj.GetFormats(false)[0]), 
 
                         DragDropEffects.All);
